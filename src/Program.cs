@@ -39,7 +39,7 @@ namespace PCtool
 
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
-                Application.Run(new FormMain());
+                Application.Run(new FormMainbat());
                 
             }
             finally
