@@ -823,7 +823,7 @@ namespace PCtool
             }
             int length = serialPort1.BytesToRead;
             byte[] dummy = new byte[length];
-            serialPort1.Read(dummy, 0, length);
+            if (length > 0) serialPort1.Read(dummy, 0, length);
         }
 
         /// <summary>
@@ -839,11 +839,11 @@ namespace PCtool
             try
             {
                 int length = serialPort1.BytesToRead;
-                if (length <= 50)
+                if (length <= 50 && length > 0)
                 {
                     serialPort1.Read(Buffer, 0, length);
                 }
-                else
+                else if (length > 50)
                 {
                     length = 51;
                 }
@@ -1344,6 +1344,7 @@ namespace PCtool
         private void UpdateTabPageNormalMonitor()
         {
             int version = 0;
+            tsslblMon.Text = nml_rxd.debug_monitor;
             New_SetModel2(nml_rxd.model, nml_rxd.current, nml_rxd.soft_version_L, nml_rxd.soft_version_H);
             SetPrmVersion2(nml_rxd.prm_version);
             version = (nml_rxd.soft_version_H << 8) + nml_rxd.soft_version_L;
