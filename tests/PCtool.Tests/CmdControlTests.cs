@@ -6,6 +6,7 @@ namespace PCtool.Tests
 {
     // Needs a display (xvfb-run): the control is hosted in a shown form, as a click and
     // validation only happen on visible controls.
+    [Collection("Windows")]
     public sealed class CmdControlTests : IDisposable
     {
         readonly Form form = new Form();

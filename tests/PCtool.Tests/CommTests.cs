@@ -10,7 +10,7 @@ namespace PCtool.Tests
     {
         const int D = (int)Comm.RtxPointer.DATA;
 
-        static byte[] Reply(Comm.Mode mode, params (int offset, byte value)[] data)
+        internal static byte[] Reply(Comm.Mode mode, params (int offset, byte value)[] data)
         {
             var f = new byte[Comm.RtxLength];
             f[0] = 0x02;
