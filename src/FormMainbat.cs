@@ -4516,6 +4516,7 @@ namespace PCtool
                     {
                         Old_write_request = true;
                         write_request = true;
+                        param_backup_req = true;                                                //書込み前にドライバのPn043,Pn410等を読む
                     }
                     if (write_request == false && Old_write_request == true)
                     {
