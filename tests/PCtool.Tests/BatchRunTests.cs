@@ -114,9 +114,10 @@ namespace PCtool.Tests
         }
 
         [Fact]
-        public void ADriverOfUnknownModelIsRefused()
+        public void ADriverOfUnknownModelOrWithAVersionBetween10And8065IsRefused()
         {
             Assert.Equal("ACDPSToolバージョンエラー2", Run(File12V, "--model 0 --current 2"));
+            Assert.Equal("ACDPSToolバージョンエラー2", Run(File12V, Driver12V + " --version 300"));
         }
 
         [Fact]
