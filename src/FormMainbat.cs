@@ -1092,12 +1092,16 @@ namespace PCtool
                 }
                 AddItemListBox("Retry1");
                 // A lost parameter frame is resent from the first index of that frame, which
-                // ProgressChanged saved in rtx_param_index_backup.
-                if (param_rtx_flag)
+                // ProgressChanged saved in rtx_param_index_backup. The resend is built on the UI
+                // thread, which runs the parameter sequence and owns its index and send buffer.
+                Invoke((MethodInvoker)delegate
                 {
-                    rtx_param_index_now = rtx_param_index_backup;
-                    Retry_Send_ParamRtxSequence(write_request);
-                }
+                    if (param_rtx_flag)
+                    {
+                        rtx_param_index_now = rtx_param_index_backup;
+                        Retry_Send_ParamRtxSequence(write_request);
+                    }
+                });
             }
             else
             {
@@ -1109,11 +1113,14 @@ namespace PCtool
                     RtxStatus = 0;
                     RxdPointer = Comm.RtxPointer.STX;
                     AddItemListBox("Retry2");
-                    if (param_rtx_flag)
+                    Invoke((MethodInvoker)delegate
                     {
-                        rtx_param_index_now = rtx_param_index_backup;
-                        Retry_Send_ParamRtxSequence(write_request);
-                    }
+                        if (param_rtx_flag)
+                        {
+                            rtx_param_index_now = rtx_param_index_backup;
+                            Retry_Send_ParamRtxSequence(write_request);
+                        }
+                    });
                 }
                 else
                 {
@@ -1943,14 +1950,14 @@ namespace PCtool
                 {
                     rtx_param_index_now++;
                 }
-                if (Param_type != 2 && Param_type != 4
+                while (Param_type != 2 && Param_type != 4
                     && rtx_param_index_now >= NEW_PARAM_IDX._520 && rtx_param_index_now <= NEW_PARAM_IDX._535)
                 {
                     rtx_param_index_now++;
                 }
                 if (Param_type == 2 || Param_type == 4)
                 {
-                    if (rtx_param_index_now >= NEW_PARAM_IDX._501 && rtx_param_index_now <= NEW_PARAM_IDX._504)
+                    while (rtx_param_index_now >= NEW_PARAM_IDX._501 && rtx_param_index_now <= NEW_PARAM_IDX._504)
                     {
                         rtx_param_index_now++;
                     }

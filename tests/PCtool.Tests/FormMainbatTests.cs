@@ -17,6 +17,12 @@ namespace PCtool.Tests
             return typeof(FormMainbat).GetField(name, Private).GetValue(form);
         }
 
+        static void Set(FormMainbat form, string name, object value)
+        {
+            var field = typeof(FormMainbat).GetField(name, Private);
+            field.SetValue(form, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, (string)value) : value);
+        }
+
         static object Call(FormMainbat form, string name, params object[] args)
         {
             return typeof(FormMainbat).GetMethod(name, Private).Invoke(form, args);
@@ -68,6 +74,28 @@ namespace PCtool.Tests
                 Assert.Equal(Comm.Mode.NML1, (Comm.Mode)Comm.GetUI16(request, (int)Comm.RtxPointer.MODE_L));
                 Assert.Equal(0x02, request[D + 2]);
                 Assert.Equal(0x00, request[D + 3]);
+            }
+        }
+
+        [Fact]
+        public void ALostParameterReplyIsResentOnTheWindowsThreadWithoutTheSkippedPn520To535()
+        {
+            using (var form = Open())
+            {
+                Set(form, "RtxStatus", 1);
+                Set(form, "Tx100msFlg", true);
+                Set(form, "param_rtx_flag", true);
+                Set(form, "rtx_param_index_backup", "_500");
+                var worker = new System.Threading.Thread(() => Call(form, "HandlerBackGroundWorker_DoWork"));
+                worker.Start();
+                Assert.False(worker.Join(500));
+                Assert.Equal("_000", Field(form, "rtx_param_index_now").ToString());
+                while (!worker.Join(10)) Application.DoEvents();
+
+                Assert.Equal("_600", Field(form, "rtx_param_index_now").ToString());
+                var request = NextRequest(form);
+                Assert.Equal(Comm.Mode.NML1, (Comm.Mode)Comm.GetUI16(request, (int)Comm.RtxPointer.MODE_L));
+                Assert.Equal(0x50, request[D + 2]);
             }
         }
     }
