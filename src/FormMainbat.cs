@@ -1557,8 +1557,8 @@ namespace PCtool
                 param_rtx_timeout = 0;
             }
             param_rtx_timeout++;
-            // 50 ticks (about 5 s) without progress aborts the whole read or write. The next call
-            // starts again from PRM_CHECK.
+            // 50 ticks (about 5 s) without progress aborts the whole read or write and ends the
+            // batch run with an error. The next call starts again from PRM_CHECK.
             if (param_rtx_timeout >= 50)
             {
                 param_rtx_timeout = 0;
@@ -1571,12 +1571,14 @@ namespace PCtool
                 {
                     ChangeReadOnly_DGV();
                     ModelessMessageBox("Write Failure. Timeout.");
+                    Bat_result = BAT_RESULT._ERR_WRITE_DRV;
                 }
                 else
                 {
                     ModelessMessageBox("Read Failure. Timeout.");
                     ChangeReadOnly_DGV();
                     Console.WriteLine("TimeOut");
+                    Bat_result = BAT_RESULT._ERR_COM;
                 }
                 return true;
             }
@@ -2095,6 +2097,7 @@ namespace PCtool
                 ModelessMessageBox("Read Failure. Timeout.");
                 ChangeReadOnly_DGV();
                 Console.WriteLine("TimeOut");
+                Bat_result = BAT_RESULT._ERR_WRITE_DRV;
                 return true;
             }
             switch (param_backup_rtx_cc)

@@ -77,6 +77,35 @@ namespace PCtool.Tests
             }
         }
 
+        // The driver stops acknowledging parameter frames while the link stays up: the backup
+        // read and the write end the run with a write error, the read-back with a link error.
+        [Theory]
+        [InlineData("_COM_WRITE", 0, "_ERR_WRITE_DRV")]
+        [InlineData("_COM_WRITE", 2, "_ERR_WRITE_DRV")]
+        [InlineData("_COM_VERIFY_WAIT", 0, "_ERR_COM")]
+        public void AParameterExchangeThatIsNeverAcknowledgedEndsTheRun(string step, int answered, string result)
+        {
+            string bin = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllBytes(bin, BinFile.Build("A-BLCD005L1", "50W", "12V", "8065", 0));
+            using (var form = Open())
+            {
+                Set(form, "String_filepath", bin);
+                Assert.True((bool)Call(form, "Inport_BIN"));
+                Set(form, "Bat_status", step);
+                for (int i = 0; i < 25; i++) Call(form, "timer250_Tick", null, EventArgs.Empty);
+                for (int i = 0; i < answered; i++)
+                {
+                    Call(form, "UpdateTabPageNormalCommand");
+                    Call(form, "UpdateTabPageNormalCommand");
+                    var page = NextRequest(form)[D + 2];
+                    Call(form, "HandlerBackGroundWorker_ProgressChanged", 1, CommTests.Reply(Comm.Mode.NML1, (2, page)));
+                }
+                for (int i = 0; i < 60; i++) Call(form, "UpdateTabPageNormalCommand");
+                Assert.Equal(result, Field(form, "Bat_result").ToString());
+            }
+            System.IO.File.Delete(bin);
+        }
+
         [Fact]
         public void ALostParameterReplyIsResentOnTheWindowsThreadWithoutTheSkippedPn520To535()
         {
