@@ -332,6 +332,7 @@ namespace PCtool
 				if (components != null) {
 					components.Dispose();
 				}
+				toolTip.Dispose();
 			}
 			base.Dispose(disposing);
 		}

@@ -884,6 +884,7 @@ namespace PCtool
                 start_com = false;
                 regular_com = false;
             }
+            com_count = port_count;
         }
 
         /// <summary>
@@ -4706,7 +4707,7 @@ namespace PCtool
                 FileStream stream;
                 try
                 {
-                    stream = new System.IO.FileStream(path + @"\ACD_PSTool_BatchControl.ini", System.IO.FileMode.Open);
+                    stream = new System.IO.FileStream(path + @"\ACD_PSTool_BatchControl.ini", System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 }
                 catch (Exception ex)
                 {
@@ -4970,7 +4971,7 @@ namespace PCtool
             System.IO.FileStream csv;
             try
             {
-                csv = new System.IO.FileStream(String_filepath, System.IO.FileMode.Open);
+                csv = new System.IO.FileStream(String_filepath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
             }
             catch (Exception ex)
             {
