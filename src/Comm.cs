@@ -38,7 +38,7 @@ namespace PCtool
             public const byte ETX = 0x03;
             public const byte FROM_D = (byte)'D';
             public const byte FROM_OP = (byte)'O';
-            public const byte FROM_PC = (byte)'O';
+            public const byte FROM_PC = (byte)'P';
             public const byte FROM_K = (byte)'K';
         }
 

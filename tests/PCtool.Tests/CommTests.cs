@@ -118,6 +118,9 @@ namespace PCtool.Tests
                 new Comm.TXD.EX().GetTxd(f);
                 Assert.Equal((byte)'O', f[1]);
                 Assert.Equal(Comm.CalcBCC(f), f[49]);
+                comm.SetFrom(2);
+                new Comm.TXD.EX().GetTxd(f);
+                Assert.Equal((byte)'P', f[1]);
                 comm.SetFrom(7);
                 new Comm.TXD.EX().GetTxd(f);
                 Assert.Equal((byte)'K', f[1]);
