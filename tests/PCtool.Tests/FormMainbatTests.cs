@@ -64,8 +64,7 @@ namespace PCtool.Tests
         {
             using (var form = Open())
             {
-                var state = typeof(FormMainbat).GetField("Bat_status", Private);
-                state.SetValue(form, Enum.Parse(state.FieldType, "_COM_WRITE"));
+                Set(form, "Bat_status", "_COM_WRITE");
                 Call(form, "timer250_Tick", null, EventArgs.Empty);
                 Call(form, "UpdateTabPageNormalCommand");
                 Call(form, "UpdateTabPageNormalCommand");
