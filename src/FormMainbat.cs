@@ -20,11 +20,11 @@ namespace PCtool
 {
     public class FormMainbat : Form
     {
-        public readonly string SysVersion = "Ver 2.2";//u2190 1A.3013
+        public readonly string SysVersion = "Ver 2.2";//← 1A.3013
         public readonly int CheckOfficialVersion = 10;
         public readonly int CheckDevelopmentVersion = 8065;
 
-        public string Menu_culture;                                                         //u2190 1A.4400
+        public string Menu_culture;                                                         //← 1A.4400
 
         private static readonly ReadOnlyCollection<string> Header1 =
     Array.AsReadOnly<string>(new string[]{
@@ -258,21 +258,21 @@ namespace PCtool
         private bool start_com;
         private int regular_com_count;
         private int start_com_count;
-        public bool com_status; //u2190 1A.3014
+        public bool com_status; //← 1A.3014
         private bool old_com_status;
-        private bool verifying;                                                             //u2190 1A.4400
-        private bool read_write_timeout;                                                    //u2190 1A.4400
-        public bool verifyresult_close_req;                                                 //u2190 1A.4400
-        private bool initial_param;                                                         //u2190 1A.4400
-        private bool Req_retry_updateDGV;                                                   //u2190 1A.4400
-        private bool request_verifying_retry;                                               //u2190 1A.4400
+        private bool verifying;                                                             //← 1A.4400
+        private bool read_write_timeout;                                                    //← 1A.4400
+        public bool verifyresult_close_req;                                                 //← 1A.4400
+        private bool initial_param;                                                         //← 1A.4400
+        private bool Req_retry_updateDGV;                                                   //← 1A.4400
+        private bool request_verifying_retry;                                               //← 1A.4400
 
-        private string old_value;                                                           //u2190 1A.4400
+        private string old_value;                                                           //← 1A.4400
         private string Closing_check;
         public int Controll_Mode;
-        public int Param_type;                                                              //u2190 1A.4400
-        public int Param_type_old;                                                          //u2190 1A.4400
-        public int File_Param_type;                                                         //u2190 1A.4400
+        public int Param_type;                                                              //← 1A.4400
+        public int Param_type_old;                                                          //← 1A.4400
+        public int File_Param_type;                                                         //← 1A.4400
         private bool Model_diff;
         private BAT_STATE Bat_status;
         private BAT_RESULT Bat_result;
@@ -280,13 +280,13 @@ namespace PCtool
         private string String_Com_port;
         private string Control_cmd1;
         private string Control_cmd2;
-        private int alarm_count; //u2190 1A.3002
-        private bool Get_alarm_req; //u2190 1A.3002
-        private bool Old_Get_alarm_req; //u2190 1A.3002
+        private int alarm_count; //← 1A.3002
+        private bool Get_alarm_req; //← 1A.3002
+        private bool Old_Get_alarm_req; //← 1A.3002
         private bool Request_model_check;
-        private bool Old_write_request; //u2190 1A.3002
-        private string String_save_date1; //u2190 1A.3002
-        private int verify_wait_count; //u2190 1A.3002
+        private bool Old_write_request; //← 1A.3002
+        private string String_save_date1; //← 1A.3002
+        private int verify_wait_count; //← 1A.3002
 
         private MODEL Model;
         private CURRENT Current;
@@ -361,7 +361,7 @@ namespace PCtool
         private bool alarm_ini = false;
 
 
-        VerifyResult verifyform = new VerifyResult();                                       //u2190 1A.4400
+        VerifyResult verifyform = new VerifyResult();                                       //← 1A.4400
         #endregion
 
         #region コントロール
@@ -2189,7 +2189,7 @@ namespace PCtool
             {
                 double dValue;
 
-                dValue = Convert.ToDouble(text);        //u2190 1A.3013
+                dValue = Convert.ToDouble(text);        //← 1A.3013
                 dValue *= mag;
 
                 value = (UInt32)dValue;
@@ -2206,7 +2206,7 @@ namespace PCtool
             try
             {
                 double dValue;
-                dValue = Convert.ToDouble(text);                        //u2190 1A.3013
+                dValue = Convert.ToDouble(text);                        //← 1A.3013
                 dValue *= mag;
 
                 value = (byte)dValue;
@@ -2223,7 +2223,7 @@ namespace PCtool
             try
             {
                 double dValue;
-                dValue = Convert.ToDouble(text);    //u2190 1A.3013
+                dValue = Convert.ToDouble(text);    //← 1A.3013
                 dValue *= mag;
 
                 value = (sbyte)dValue;
@@ -2256,19 +2256,19 @@ namespace PCtool
             if (value >= (int)MODEL.Count)
             {
                 System.Console.WriteLine("Modelの受信値がおかしい");
-                Request_model_check = false;        //u2190 1A.3013
+                Request_model_check = false;        //← 1A.3013
                 return;
             }
             // The version is built from the high byte first. For example, H=1 and L=44 give 256 +
             // 44 = 300.
             tmp_version = (value4 << 8) + value3;
 
-            if (tmp_version > CheckOfficialVersion && tmp_version < CheckDevelopmentVersion)//u2190 1A.3013
+            if (tmp_version > CheckOfficialVersion && tmp_version < CheckDevelopmentVersion)//← 1A.3013
             {
                 Model = (MODEL)value;
                 Current = (CURRENT)value2;
                 Driver_version = tmp_version;
-                Request_model_check = false;        //u2190 1A.3013
+                Request_model_check = false;        //← 1A.3013
                 return;
             }
 
@@ -2282,7 +2282,7 @@ namespace PCtool
             }
             else
             {
-                Request_model_check = false;        //u2190 1A.3013
+                Request_model_check = false;        //← 1A.3013
                 if (disp_value || initial_param)
                 {
                     if (disp_value && datafile_savemode == false)
@@ -2566,9 +2566,9 @@ namespace PCtool
             dg.Columns[2].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
             if (Menu_culture == "en-US")
             {
-                dg.Columns[3].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;  //u2190 1A.4400
-                dg.Columns[4].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;  //u2190 1A.4400
-                dg.Columns[5].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;  //u2190 1A.4400
+                dg.Columns[3].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;  //← 1A.4400
+                dg.Columns[4].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;  //← 1A.4400
+                dg.Columns[5].AutoSizeMode = DataGridViewAutoSizeColumnMode.None;  //← 1A.4400
             }
             dg.Columns[1].MinimumWidth = 140;
             dg.Columns[3].MinimumWidth = 70;
@@ -2727,7 +2727,7 @@ namespace PCtool
 
             StartBindingAlarm(); 
         }
-        private void SetCSVValueAlarmDataGridView(ArrayList list)                                                   //u2190 1A.4400
+        private void SetCSVValueAlarmDataGridView(ArrayList list)                                                   //← 1A.4400
         {
             StopBindingAlarm();
             for (int i = 0; i < dtAlarm.Rows.Count; i++)
@@ -2784,9 +2784,9 @@ namespace PCtool
         private void ChangeReadOnly_DGV()
         {
             if (disp_value)
-                dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = false; //u2190 1A.3014
+                dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = false; //← 1A.3014
             else
-                dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = true;  //u2190 1A.3014
+                dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = true;  //← 1A.3014
 
         }
         #endregion
@@ -2799,7 +2799,7 @@ namespace PCtool
         private void Check_Mode_for_resourcefile()
         {
             MODEL model_mode = MODEL._12V;
-             //u2190↓ 1A.4400
+             //←↓ 1A.4400
             if(disp_value==false && initial_param==false)
             {
                 switch (Read_Driver_Voltage)
@@ -2895,7 +2895,7 @@ namespace PCtool
                             }
                         }
                     }
-                    //u2190↑ 1A.4400
+                    //←↑ 1A.4400
                 }
             }
             switch(model_mode)
@@ -2956,7 +2956,7 @@ namespace PCtool
                     break;
             }
             initial_param = true;
-            InitializeParameterDataGridView2(dgNI1);                                    //u2190 1A.4400
+            InitializeParameterDataGridView2(dgNI1);                                    //← 1A.4400
 
         }
         #region ヘッダ情報を確認するソースコード
@@ -2986,7 +2986,7 @@ namespace PCtool
         private void Export_CSV_BIN()
         {
             int token;
-            dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = true; //u2190 1A.3014
+            dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = true; //← 1A.3014
             string String;
             bool binflag = false;
             int value = 0;
@@ -3007,7 +3007,7 @@ namespace PCtool
             sfd1.InitialDirectory = System.Environment.CurrentDirectory;
 
             //[ファイルの種類] ボックスに表示される選択肢を指定する
-            sfd1.AddExtension = true;                                                       //u2190 1A.4400
+            sfd1.AddExtension = true;                                                       //← 1A.4400
             sfd1.Filter = "BIN files(*.bin)|*.bin|CSV files(*.csv)|*.csv";
             //ダイアログを表示する
             sfd1.ShowDialog();
@@ -3032,19 +3032,19 @@ namespace PCtool
             //キャンセルされた。
             if (extension != ".bin" && extension != ".BIN" && extension != ".csv" && extension != ".CSV")
             {
-                dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = false;//u2190 1A.3014
+                dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = false;//← 1A.3014
                 return;
             }
             System.Console.WriteLine(String);
             //キャンセルされた。
             if (String == "")
             {
-                dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = false;//u2190 1A.3014
+                dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = false;//← 1A.3014
                 return;
             }
             if (datafile_savemode == false && Read_Driver_Version == null)
             {
-                dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = false;//u2190 1A.3014
+                dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = false;//← 1A.3014
                 return;
             }
 
@@ -3068,15 +3068,15 @@ namespace PCtool
                 sw.WriteLine("BRIDATO-PSTool");
                 sw.WriteLine();
                 // "定数一覧";
-                StrOut = EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_TITLE);                             //u2190 1A.4400
+                StrOut = EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_TITLE);                             //← 1A.4400
                 sw.WriteLine(StrOut);
                 // "No"+"," + 項目"+"," + "値"+ "," +"最小値"+ "," + "最大値"+",";
-                StrOut = EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_No) + "," ;                         //u2190 1A.4400
-                StrOut += (EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_DataName) + "," );                //u2190 1A.4400
-                StrOut += (EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_Unit) + ",");                     //u2190 1A.4400
-                StrOut += (EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_SettingValue) + ",");             //u2190 1A.4400
-                StrOut += (EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_MIN) + ",");                      //u2190 1A.4400           
-                StrOut += (EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_MAX));                            //u2190 1A.4400
+                StrOut = EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_No) + "," ;                         //← 1A.4400
+                StrOut += (EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_DataName) + "," );                //← 1A.4400
+                StrOut += (EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_Unit) + ",");                     //← 1A.4400
+                StrOut += (EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_SettingValue) + ",");             //← 1A.4400
+                StrOut += (EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_MIN) + ",");                      //← 1A.4400           
+                StrOut += (EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_MAX));                            //← 1A.4400
                 sw.WriteLine(StrOut);
 
                 for (int i = 0; i < dtPrm.Rows.Count; i++)
@@ -3096,7 +3096,7 @@ namespace PCtool
                                 continue;
                         }
                         //npvを書き込まないようにする処理 ここまで
-                        StrOut = EncloseDoubleQuotesIfNeed(dtPrm.Rows[i][(int)eDG.NO].ToString());                                  //u2190 1A.4400
+                        StrOut = EncloseDoubleQuotesIfNeed(dtPrm.Rows[i][(int)eDG.NO].ToString());                                  //← 1A.4400
                         StrOut = StrOut + "," + EncloseDoubleQuotesIfNeed(dtPrm.Rows[i][(int)eDG.NAME].ToString()); 
                         StrOut = StrOut + "," + EncloseDoubleQuotesIfNeed(dtPrm.Rows[i][(int)eDG.UNIT].ToString());
                         StrOut = StrOut + "," + EncloseDoubleQuotesIfNeed(dtPrm.Rows[i][(int)eDG.DISP_VALUE].ToString());
@@ -3261,14 +3261,14 @@ namespace PCtool
                 // each line.
                 check_sum = calc_check_sum(ref writestr);
                 check_sum += token + 8;
-                bw.Write(writestr);                                                         //u2190 1A.3009
+                bw.Write(writestr);                                                         //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
 
                 StrOut = EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_TITLE);//"定数一覧";
                 byte[] writestr2 = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
                 check_sum += calc_check_sum(ref writestr2) + (token) + (8);
-                bw.Write(writestr2);                                                        //u2190 1A.3009
+                bw.Write(writestr2);                                                        //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
 
@@ -3280,7 +3280,7 @@ namespace PCtool
                 StrOut = StrOut + EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_MAX);
                 byte[] writestr3 = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
                 check_sum += calc_check_sum(ref writestr3) + (token) + (8);
-                bw.Write(writestr3);                                                        //u2190 1A.3009
+                bw.Write(writestr3);                                                        //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
 
@@ -3299,8 +3299,8 @@ namespace PCtool
                             continue;
                     }
                     //npvを書き込まないようにする処理 ここまで
-                    StrOut = EncloseDoubleQuotesIfNeed(dtPrm.Rows[i][(int)eDG.NO].ToString());                                  //u2190 1A.4400
-                    StrOut = StrOut + "," + EncloseDoubleQuotesIfNeed(dtPrm.Rows[i][(int)eDG.NAME].ToString()); //u2190 1A.4400
+                    StrOut = EncloseDoubleQuotesIfNeed(dtPrm.Rows[i][(int)eDG.NO].ToString());                                  //← 1A.4400
+                    StrOut = StrOut + "," + EncloseDoubleQuotesIfNeed(dtPrm.Rows[i][(int)eDG.NAME].ToString()); //← 1A.4400
                     StrOut = StrOut + "," + EncloseDoubleQuotesIfNeed(dtPrm.Rows[i][(int)eDG.UNIT].ToString());
                     StrOut = StrOut + "," + EncloseDoubleQuotesIfNeed(dtPrm.Rows[i][(int)eDG.DISP_VALUE].ToString());
                     StrOut = StrOut + "," + EncloseDoubleQuotesIfNeed(dtPrm.Rows[i][(int)eDG.MIN].ToString());
@@ -3308,7 +3308,7 @@ namespace PCtool
 
                     byte[] writebuffer = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
                     check_sum += calc_check_sum(ref writebuffer) + (token) + (8);
-                    bw.Write(writebuffer);                                                  //u2190 1A.3009
+                    bw.Write(writebuffer);                                                  //← 1A.3009
                     bw.Write((byte)token);
                     bw.Write((byte)8);
                 }
@@ -3347,7 +3347,7 @@ namespace PCtool
                 StrOut = EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_SoftVersion);//"ドライバソフトウェアバージョン";
                 byte[] writedriver1 = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
                 check_sum += calc_check_sum(ref writedriver1) + (token) + (8);
-                bw.Write(writedriver1);                                                     //u2190 1A.3009
+                bw.Write(writedriver1);                                                     //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
                 if (datafile_savemode == false)
@@ -3360,14 +3360,14 @@ namespace PCtool
                 }
                 byte[] writedriver2 = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
                 check_sum += calc_check_sum(ref writedriver2) + (token) + (8);
-                bw.Write(writedriver2);                                                     //u2190 1A.3009
+                bw.Write(writedriver2);                                                     //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
 
                 StrOut = EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_UnitName);//"ドライバ型式";
                 byte[] writedriver3 = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
                 check_sum += calc_check_sum(ref writedriver3) + (token) + (8);
-                bw.Write(writedriver3);                                                     //u2190 1A.3009
+                bw.Write(writedriver3);                                                     //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
                 if (datafile_savemode == false)
@@ -3441,13 +3441,13 @@ namespace PCtool
 
                 byte[] writedriver4 = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
                 check_sum += calc_check_sum(ref writedriver4) + (token) + (8);
-                bw.Write(writedriver4);                                                     //u2190 1A.3009
+                bw.Write(writedriver4);                                                     //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
                 StrOut = EncloseDoubleQuotesIfNeed(MessageBoxResource.TableParm_Spec);//"ドライバ容量・入力電圧";
                 byte[] writedriver5 = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
                 check_sum += calc_check_sum(ref writedriver5) + (token) + (8);
-                bw.Write(writedriver5);                                                     //u2190 1A.3009
+                bw.Write(writedriver5);                                                     //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
 
@@ -3456,14 +3456,14 @@ namespace PCtool
                     StrOut = EncloseDoubleQuotesIfNeed(Read_Driver_Watt);
                     byte[] writedriver6 = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
                     check_sum += calc_check_sum(ref writedriver6) + (token) + (8);
-                    bw.Write(writedriver6);                                                 //u2190 1A.3009
+                    bw.Write(writedriver6);                                                 //← 1A.3009
                     bw.Write((byte)token);
                     bw.Write((byte)8);
 
                     StrOut = EncloseDoubleQuotesIfNeed(Read_Driver_Voltage);
                     byte[] writedriver7 = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
                     check_sum += calc_check_sum(ref writedriver7) + (token) + (8);
-                    bw.Write(writedriver7);                                                 //u2190 1A.3009
+                    bw.Write(writedriver7);                                                 //← 1A.3009
                     bw.Write((byte)token);
                     bw.Write((byte)8);
                 }
@@ -3472,39 +3472,39 @@ namespace PCtool
                     StrOut = EncloseDoubleQuotesIfNeed(driver_watt[value]);
                     byte[] writedriver6 = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
                     check_sum += calc_check_sum(ref writedriver6) + (token) + (8);
-                    bw.Write(writedriver6);                                                 //u2190 1A.3009
+                    bw.Write(writedriver6);                                                 //← 1A.3009
                     bw.Write((byte)token);
                     bw.Write((byte)8);
 
                     StrOut = EncloseDoubleQuotesIfNeed(driver_volt[value]);
                     byte[] writedriver7 = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
                     check_sum += calc_check_sum(ref writedriver7) + (token) + (8);
-                    bw.Write(writedriver7);                                                 //u2190 1A.3009
+                    bw.Write(writedriver7);                                                 //← 1A.3009
                     bw.Write((byte)token);
                     bw.Write((byte)8);
                 }
 
                 byte[] writeette1 = Encoding.GetEncoding("utf-8").GetBytes(MessageBoxResource.TableParm_Comment);
                 check_sum += calc_check_sum(ref writeette1) + (token) + (8);
-                bw.Write(writeette1);                                                       //u2190 1A.3009
+                bw.Write(writeette1);                                                       //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
                 byte[] writeette2 = Encoding.GetEncoding("utf-8").GetBytes(txbNI1.Text);
                 check_sum += calc_check_sum(ref writeette2) + (token) + (8);
-                bw.Write(writeette2);                                                       //u2190 1A.3009
+                bw.Write(writeette2);                                                       //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
         
                 byte[] writeetb1 = Encoding.GetEncoding("utf-8").GetBytes(MessageBoxResource.TableParm_DateTime);
                 check_sum += calc_check_sum(ref writeetb1) + (token) + (8);
-                bw.Write(writeetb1);                                                        //u2190 1A.3009
+                bw.Write(writeetb1);                                                        //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
 
                 StrOut = EncloseDoubleQuotesIfNeed(buffer);
                 byte[] writeetAfter = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
                 check_sum += calc_check_sum(ref writeetAfter) + (token) + (8);
-                bw.Write(writeetAfter);                                                     //u2190 1A.3009
+                bw.Write(writeetAfter);                                                     //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
 
@@ -3517,7 +3517,7 @@ namespace PCtool
                 bw.Close();
             }
 
-            dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = false;//u2190 1A.3014
+            dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = false;//← 1A.3014
             return;
         }
 
@@ -3692,7 +3692,7 @@ namespace PCtool
                 if (dtPrm.Rows[i][(int)eDG.TYPE].ToString() == "U" ||
                     (dtPrm.Rows[i][(int)eDG.TYPE].ToString() == "N" && Controll_Mode == CONTROLL_MODE.CTL_ADMINI))
                 {
-                    if (dtPrm.Rows[i][(int)eDG.TYPE].ToString() != "-")                        //u2190 1A.3014
+                    if (dtPrm.Rows[i][(int)eDG.TYPE].ToString() != "-")                        //← 1A.3014
                     {
                         //NPVを読み込みの場合
                         if (chkprm1 == false && i == (int)NEW_PARAM_IDX._180)
@@ -4084,7 +4084,7 @@ namespace PCtool
             {
                 for (int i = 0; i < dgNI1.Rows.Count; i++)
                 {
-                    if( dgNI1[(int)eDG.TYPE,i].Value.ToString() != "-")                   //u2190 1A.3014
+                    if( dgNI1[(int)eDG.TYPE,i].Value.ToString() != "-")                   //← 1A.3014
                     {
                         if (param_type == 0 && i == (int)NEW_PARAM_IDX._180)
                         {
@@ -4131,7 +4131,7 @@ namespace PCtool
             {
                 for (int i = 0; i < dgNI1.Rows.Count; i++)
                 {
-                    if (dgNI1[(int)eDG.TYPE,i].Value.ToString() != "U")                   //u2190 1A.3014
+                    if (dgNI1[(int)eDG.TYPE,i].Value.ToString() != "U")                   //← 1A.3014
                     {
                         dgNI1.Rows[i].Visible = false;
                         System.Diagnostics.Debug.WriteLine(dgNI1[(int)eDG.NO, i].Value.ToString() + ":" + dgNI1[(int)eDG.NAME, i].Value.ToString());
@@ -4290,8 +4290,8 @@ namespace PCtool
         private void dgNI1_CellParsing(object sender, DataGridViewCellParsingEventArgs e)
         {
             decimal value;
-            if (e.ColumnIndex == (int)eDG.DISP_VALUE                  //u2190 1A.3014
-                && decimal.TryParse(e.Value.ToString(), out value))        //u2190 1A.3014
+            if (e.ColumnIndex == (int)eDG.DISP_VALUE                  //← 1A.3014
+                && decimal.TryParse(e.Value.ToString(), out value))        //← 1A.3014
             {
                 string format = ((DataGridView)sender)[(int)eDG.FORMAT, e.RowIndex].Value.ToString().Trim('"');
                 e.Value = (value).ToString(format);
@@ -4340,7 +4340,7 @@ namespace PCtool
         }
         #endregion
         #region Windowsイベントメソッドゾーン
-        private void main_ResizeEnd(object sender, EventArgs e)             //u2190 1A.4400
+        private void main_ResizeEnd(object sender, EventArgs e)             //← 1A.4400
         {
             ResizeParam_Us();
         }
@@ -4351,9 +4351,9 @@ namespace PCtool
         /// </summary>
         private void ResizeParam_Us()
         {
-            if (Menu_culture == "en-US")                                    //u2190 1A.4400
+            if (Menu_culture == "en-US")                                    //← 1A.4400
             {
-                if( initial_param == true )                                 //u2190 1A.4400
+                if( initial_param == true )                                 //← 1A.4400
                 { 
                     int scrollwidth,dgvcolumnsummary,whitespace,colwidth;
                     dgvcolumnsummary = 0;
@@ -4532,7 +4532,7 @@ namespace PCtool
                     if (write_request == false && Old_write_request == true)
                     {
                         Old_write_request = false;
-                        verify_wait_count = 0;                                                  //書込み遅れ待ち用///u2190 1A.3003
+                        verify_wait_count = 0;                                                  //書込み遅れ待ち用///← 1A.3003
                         Bat_status = BAT_STATE._COM_VERIFY_WAIT;
                     }
                     break;
@@ -4546,21 +4546,21 @@ namespace PCtool
                     }
                     if (verify_wait_count > 20)
                     {
-                        verifyresult_close_req = false;                                         //u2190 1A.4400
-                        request_verifying_retry = false;                                        //u2190 1A.4400
-                        verifying = true;                                                       //u2190 1A.4400
+                        verifyresult_close_req = false;                                         //← 1A.4400
+                        request_verifying_retry = false;                                        //← 1A.4400
+                        verifying = true;                                                       //← 1A.4400
                         read_request = true;
                         Bat_status = BAT_STATE._COM_VERIFY;
                     }
                     break;
 
                 case BAT_STATE._COM_VERIFY:
-                    if (verifyresult_close_req == true)                                         //u2190 1A.4400
+                    if (verifyresult_close_req == true)                                         //← 1A.4400
                     {
                         // "-" in row 0 means the read-back did not fill any values. The verify is
                         // then skipped and the flag cleared, so the run waits for COM_VERIFY to be
                         // set again.
-                        if (dtPrm.Rows[0][(int)eDG.RECV_VALUE].ToString() != "-")              //u2190 エラーが発生しない条件にしてます
+                        if (dtPrm.Rows[0][(int)eDG.RECV_VALUE].ToString() != "-")              //← エラーが発生しない条件にしてます
                         {// data receive
                             if( request_verifying_retry == true )
                             {
@@ -4669,7 +4669,7 @@ namespace PCtool
                     }
 
                     timer250.Enabled = false;
-                    timer100ms.Enabled = false;//u2190 1A.4400
+                    timer100ms.Enabled = false;//← 1A.4400
 
 
                     if (Bat_result == BAT_RESULT._ERR_WRITE_FILE)
@@ -5270,7 +5270,7 @@ namespace PCtool
                 return false;
             }
             // Files written by a tool version strictly between 10 and 8065 are rejected.
-            if ((int.Parse(Read_Driver_Version) > CheckOfficialVersion && int.Parse(Read_Driver_Version) < CheckDevelopmentVersion))//u2190 1A.3013
+            if ((int.Parse(Read_Driver_Version) > CheckOfficialVersion && int.Parse(Read_Driver_Version) < CheckDevelopmentVersion))//← 1A.3013
             {
                 buffer_lines.Clear();
                 driver_0.Clear();
