@@ -46,7 +46,7 @@ namespace PCtool
         /// Static, so one sender id is shared by every frame builder and every Comm instance. A
         /// change through SetFrom applies to all later frames.
         /// </summary>
-        static byte From = (byte)RtxData.FROM_K;
+        static byte From = RtxData.FROM_K;
 
         public void SetFrom(int from_index)
         {
@@ -645,10 +645,10 @@ namespace PCtool
                     voltage_select = Rxd[(int)RtxPointer.DATA + 10];       // 直流母線電圧
                     current_select = Rxd[(int)RtxPointer.DATA + 11];       // モータ電流
                     motor_select = Rxd[(int)RtxPointer.DATA + 12];       // モータ仕様
-                    // The byte is read as signed, and RtxLength (50) is added to it. Example: 0xF6
-                    // (-10) gives 40.
-                    hs_temp = (short)((sbyte)Rxd[(int)RtxPointer.DATA + 13] + RtxLength);  // 仕様に従い温度へ変換
-                    cb_temp = (short)((sbyte)Rxd[(int)RtxPointer.DATA + 14] + RtxLength);
+                    // The byte is read as signed, and 50 is added to it. Example: 0xF6 (-10) gives
+                    // 40.
+                    hs_temp = (short)((sbyte)Rxd[(int)RtxPointer.DATA + 13] + 50);  // 仕様に従い温度へ変換
+                    cb_temp = (short)((sbyte)Rxd[(int)RtxPointer.DATA + 14] + 50);
                     load_rate = Rxd[(int)RtxPointer.DATA + 15];    // 負荷率
                     // Scales 0 to 255 onto 0 to 196.88 and truncates toward zero, so 255 gives 196
                     // and 128 gives 98.
@@ -833,7 +833,7 @@ namespace PCtool
                     Txd[(int)RtxPointer.DATA + 0] = 255;
                     for (int i = (int)RtxPointer.DATA + 1; i < (int)RtxPointer.ETX; i++)
                     {
-                        Txd[i] = (byte)(0);
+                        Txd[i] = 0;
                     }
 
                     Txd[(int)RtxPointer.ETX] = RtxData.ETX;
@@ -854,7 +854,7 @@ namespace PCtool
                     Txd[(int)RtxPointer.DATA + 0] = 255;
                     for (int i = (int)RtxPointer.DATA + 1; i < (int)RtxPointer.ETX; i++)
                     {
-                        Txd[i] = (byte)(0);
+                        Txd[i] = 0;
                     }
 
                     Txd[(int)RtxPointer.ETX] = RtxData.ETX;
@@ -875,7 +875,7 @@ namespace PCtool
                     Txd[(int)RtxPointer.DATA + 0] = 255;
                     for (int i = (int)RtxPointer.DATA + 1; i < (int)RtxPointer.ETX; i++)
                     {
-                        Txd[i] = (byte)(0);
+                        Txd[i] = 0;
                     }
 
                     Txd[(int)RtxPointer.ETX] = RtxData.ETX;
@@ -896,7 +896,7 @@ namespace PCtool
                     Txd[(int)RtxPointer.DATA + 0] = 255;
                     for (int i = (int)RtxPointer.DATA + 1; i < (int)RtxPointer.ETX; i++)
                     {
-                        Txd[i] = (byte)(0);
+                        Txd[i] = 0;
                     }
 
                     Txd[(int)RtxPointer.ETX] = RtxData.ETX;
