@@ -311,7 +311,7 @@ namespace PCtool
         #endregion
 
         #region 一般グローバル変数
-        private byte[] RxdBuffer = new byte[50];
+        private byte[] RxdBuffer = new byte[Comm.RtxLength];
         private bool Tx100msFlg;
         private int com_count = 0;
         private int RtxStatus;
@@ -807,7 +807,7 @@ namespace PCtool
             }
             try
             {
-                serialPort1.Write(Buffer, 0, 50);
+                serialPort1.Write(Buffer, 0, Comm.RtxLength);
             }
             catch (Exception ex)
             {
@@ -839,13 +839,13 @@ namespace PCtool
             try
             {
                 int length = serialPort1.BytesToRead;
-                if (length <= 50 && length > 0)
+                if (length <= Comm.RtxLength && length > 0)
                 {
                     serialPort1.Read(Buffer, 0, length);
                 }
-                else if (length > 50)
+                else if (length > Comm.RtxLength)
                 {
-                    length = 51;
+                    length = Comm.RtxLength + 1;
                 }
                 return length;
             }
@@ -1059,7 +1059,7 @@ namespace PCtool
         /// </summary>
         private void HandlerBackGroundWorker_DoWork()
         {
-            byte[] buffer = new byte[50];
+            byte[] buffer = new byte[Comm.RtxLength];
             if (RtxStatus != 1)
             {
                 if (Tx100msFlg)
@@ -1107,7 +1107,7 @@ namespace PCtool
             else
             {
                 int length = ReceiveMessage(buffer);
-                if (length > 50)
+                if (length > Comm.RtxLength)
                 {
                     Console.WriteLine("TxExit : Length Over.");
                     TxRetryCount++;
@@ -1174,13 +1174,13 @@ namespace PCtool
                 switch (RxdPointer)
                 {
                     case Comm.RtxPointer.STX:
-                        if (Buffer[i] == 0x02)
+                        if (Buffer[i] == Comm.RtxData.STX)
                         {
                             RxdPointer++;
                         }
                         break;
                     case Comm.RtxPointer.FROM:
-                        if (Buffer[i] == 0x44)
+                        if (Buffer[i] == Comm.RtxData.FROM_D)
                         {
                             RxdPointer++;
                         }
@@ -1192,7 +1192,7 @@ namespace PCtool
                         }
                         break;
                     case Comm.RtxPointer.ETX:
-                        if (Buffer[i] == 0x03)
+                        if (Buffer[i] == Comm.RtxData.ETX)
                         {
                             RxdPointer++;
                         }
