@@ -3798,8 +3798,7 @@ namespace PCtool
 
         /// <summary>
         /// Copies received values into the grid, then clamps Pn001 to Pn008 to the driver's
-        /// Pn400..Pn401 and Pn031 to Pn034 to Pn402..Pn403. Rows 1 to 8 and 16 to 19 are those
-        /// parameters in NEW_PARAM_IDX order.
+        /// Pn400..Pn401 and Pn031 to Pn034 to Pn402..Pn403.
         /// </summary>
         public void UpdateDGV2()
         {
@@ -3835,7 +3834,7 @@ namespace PCtool
             s_ax = dtPrm.Rows[(int)NEW_PARAM_IDX._401][(int)eDG.RECV_VALUE].ToString();
             in_max = UInt16.Parse(s_ax);
             //速度制限値が下限値を下回る場合は下限値に、上限値を上回る場合は上限値にする
-            for (int i = 1; i <= 8; i++)
+            for (int i = (int)NEW_PARAM_IDX._001; i <= (int)NEW_PARAM_IDX._008; i++)
             {
                 UInt16 target = UInt16.Parse(dtPrm.Rows[i][(int)eDG.RECV_VALUE].ToString());
                 if(target < in_min)
@@ -3859,7 +3858,7 @@ namespace PCtool
             in_min = UInt16.Parse(s_in);
             s_ax = dtPrm.Rows[(int)NEW_PARAM_IDX._403][(int)eDG.RECV_VALUE].ToString();
             in_max = UInt16.Parse(s_ax);
-            for (int i = 16; i <= 19; i++)
+            for (int i = (int)NEW_PARAM_IDX._031; i <= (int)NEW_PARAM_IDX._034; i++)
             {
                 UInt16 target = UInt16.Parse(dtPrm.Rows[i][(int)eDG.RECV_VALUE].ToString());
                 if (target < in_min)
@@ -3903,7 +3902,7 @@ namespace PCtool
                 s_ax = dtPrm.Rows[(int)NEW_PARAM_IDX._401][(int)eDG.RECV_VALUE].ToString();
                 in_max = UInt16.Parse(s_ax);
                 //速度制限値が下限値を下回る場合は下限値に、上限値を上回る場合は上限値にする
-                for (int i = 1; i <= 8; i++)
+                for (int i = (int)NEW_PARAM_IDX._001; i <= (int)NEW_PARAM_IDX._008; i++)
                 {
                     UInt16 target = UInt16.Parse(dtPrm.Rows[i][(int)eDG.RECV_VALUE].ToString());
                     if (target < in_min)
@@ -3927,7 +3926,7 @@ namespace PCtool
                 in_min = UInt16.Parse(s_in);
                 s_ax = dtPrm.Rows[(int)NEW_PARAM_IDX._403][(int)eDG.RECV_VALUE].ToString();
                 in_max = UInt16.Parse(s_ax);
-                for (int i = 16; i <= 19; i++)
+                for (int i = (int)NEW_PARAM_IDX._031; i <= (int)NEW_PARAM_IDX._034; i++)
                 {
                     UInt16 target = UInt16.Parse(dtPrm.Rows[i][(int)eDG.RECV_VALUE].ToString());
                     if (target < in_min)
@@ -3967,7 +3966,7 @@ namespace PCtool
             s_ax = dtPrm.Rows[(int)NEW_PARAM_IDX._401][(int)eDG.RECV_VALUE].ToString();
             in_max = UInt16.Parse(s_ax);
             //速度制限値が下限値を下回る場合は下限値に、上限値を上回る場合は上限値にする
-            for (int i = 1; i <= 8; i++)
+            for (int i = (int)NEW_PARAM_IDX._001; i <= (int)NEW_PARAM_IDX._008; i++)
             {
                 UInt16 target = UInt16.Parse(dtPrm.Rows[i][(int)eDG.RECV_VALUE].ToString());
                 if (target < in_min)
@@ -3989,7 +3988,7 @@ namespace PCtool
             in_min = UInt16.Parse(s_in);
             s_ax = dtPrm.Rows[(int)NEW_PARAM_IDX._403][(int)eDG.RECV_VALUE].ToString();
             in_max = UInt16.Parse(s_ax);
-            for (int i = 16; i <= 19; i++)
+            for (int i = (int)NEW_PARAM_IDX._031; i <= (int)NEW_PARAM_IDX._034; i++)
             {
                 UInt16 target = UInt16.Parse(dtPrm.Rows[i][(int)eDG.RECV_VALUE].ToString());
                 if (target < in_min)
@@ -4026,7 +4025,7 @@ namespace PCtool
                 s_ax = dtPrm.Rows[(int)NEW_PARAM_IDX._401][(int)eDG.RECV_VALUE].ToString();
                 in_max = UInt16.Parse(s_ax);
                 //速度制限値が下限値を下回る場合は下限値に、上限値を上回る場合は上限値にする
-                for (int i = 1; i <= 8; i++)
+                for (int i = (int)NEW_PARAM_IDX._001; i <= (int)NEW_PARAM_IDX._008; i++)
                 {
                     UInt16 target = UInt16.Parse(dtPrm.Rows[i][(int)eDG.RECV_VALUE].ToString());
                     if (target < in_min)
@@ -4048,7 +4047,7 @@ namespace PCtool
                 in_min = UInt16.Parse(s_in);
                 s_ax = dtPrm.Rows[(int)NEW_PARAM_IDX._403][(int)eDG.RECV_VALUE].ToString();
                 in_max = UInt16.Parse(s_ax);
-                for (int i = 16; i <= 19; i++)
+                for (int i = (int)NEW_PARAM_IDX._031; i <= (int)NEW_PARAM_IDX._034; i++)
                 {
                     UInt16 target = UInt16.Parse(dtPrm.Rows[i][(int)eDG.RECV_VALUE].ToString());
                     if (target < in_min)
