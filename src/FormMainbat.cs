@@ -4967,10 +4967,10 @@ namespace PCtool
                 Bat_result = BAT_RESULT._ERR_CONST_FILE;
                 return false;
             }
-            System.IO.FileStream csv;
+            System.IO.FileStream stream;
             try
             {
-                csv = new System.IO.FileStream(String_filepath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+                stream = new System.IO.FileStream(String_filepath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
             }
             catch (Exception ex)
             {
@@ -4978,11 +4978,11 @@ namespace PCtool
                 Bat_result = BAT_RESULT._ERR_CONST_FILE;
                 return false;
             }
-            byte[] bs = new byte[(int)csv.Length];
+            byte[] bs = new byte[(int)stream.Length];
 
-            csv.Read(bs, 0, bs.Length);
+            stream.Read(bs, 0, bs.Length);
 
-            csv.Close();
+            stream.Close();
 
             if (bs.Length < 4)
             {
@@ -5026,14 +5026,13 @@ namespace PCtool
             string[] lines2 = (System.Text.Encoding.UTF8.GetString(bs)).Split(new string[] { "\r\n" }, StringSplitOptions.None);
 
             ArrayList buffer_lines = new ArrayList();
-            ArrayList driver_0 = new ArrayList();
+            ArrayList alarm_lines = new ArrayList();
             string comment_buffer = "";
             int state = 0;//前行のstateチェック用
             int count = 0;
-            int SharedSetting_countlimit = 0;
-            // This local hides the alarm_count field. Here it carries the layout code that is
-            // mapped to Param_type at the end.
-            int alarm_count = 0;
+            int param_row_count = 0;
+            // The layout code, mapped to Param_type at the end.
+            int file_param_type = 0;
             bool filereaderror = false;
 
             for (int i = 0; i < lines2.Length; i++)
@@ -5082,7 +5081,7 @@ namespace PCtool
                             && buffer[5] == Header7[count])
                         {
                             state = 3;
-                            SharedSetting_countlimit = 0;
+                            param_row_count = 0;
                         }
                         if (state != 3)
                         {
@@ -5099,33 +5098,33 @@ namespace PCtool
                             if (buffer.Length == 6)
                             {
                                 buffer_lines.Add(buffer);
-                                SharedSetting_countlimit++;
+                                param_row_count++;
                                 // The parameter file layout is told apart by row count. If the
                                 // 24th row is Pn043, the type is 3. If the 64th row is Pn180, the
                                 // type is 1, else 0. If the 86th row is Pn520 the type is 2, and
                                 // if the 88th row is Pn520 the type is 4.
-                                if (SharedSetting_countlimit == 24 && buffer[0] == "Pn043")
+                                if (param_row_count == 24 && buffer[0] == "Pn043")
                                 {
-                                    alarm_count = 3;
+                                    file_param_type = 3;
                                 }
-                                if (alarm_count != 3 && SharedSetting_countlimit == 64)
+                                if (file_param_type != 3 && param_row_count == 64)
                                 {
                                     if (buffer[0] == "Pn180")
                                     {
-                                        alarm_count = 1;
+                                        file_param_type = 1;
                                     }
                                     else
                                     {
-                                        alarm_count = 0;
+                                        file_param_type = 0;
                                     }
                                 }
-                                if (SharedSetting_countlimit == 88 && buffer[0] == "Pn520")
+                                if (param_row_count == 88 && buffer[0] == "Pn520")
                                 {
-                                    alarm_count = 4;
+                                    file_param_type = 4;
                                 }
-                                if (SharedSetting_countlimit == 86 && buffer[0] == "Pn520")
+                                if (param_row_count == 86 && buffer[0] == "Pn520")
                                 {
-                                    alarm_count = 2;
+                                    file_param_type = 2;
                                 }
                             }
                             else
@@ -5157,7 +5156,7 @@ namespace PCtool
                         {
                             if (buffer.Length == 4)
                             {
-                                driver_0.Add(buffer);
+                                alarm_lines.Add(buffer);
                             }
                             else
                             {
@@ -5259,7 +5258,7 @@ namespace PCtool
                 // Restores the driver fields saved above, so a bad file leaves the earlier state
                 // as it was.
                 buffer_lines.Clear();
-                driver_0.Clear();
+                alarm_lines.Clear();
                 ChangeReadOnly_DGV();
                 Read_Driver_Version = bk_driver_version;
                 Read_Driver_Name = bk_driver_name;
@@ -5272,7 +5271,7 @@ namespace PCtool
             if ((int.Parse(Read_Driver_Version) > CheckOfficialVersion && int.Parse(Read_Driver_Version) < CheckDevelopmentVersion))//← 1A.3013
             {
                 buffer_lines.Clear();
-                driver_0.Clear();
+                alarm_lines.Clear();
                 ChangeReadOnly_DGV();
                 Read_Driver_Version = bk_driver_version;
                 Read_Driver_Name = bk_driver_name;
@@ -5286,7 +5285,7 @@ namespace PCtool
                 if (Read_Driver_Version != Driver_version.ToString())
                 {
                     buffer_lines.Clear();
-                    driver_0.Clear();
+                    alarm_lines.Clear();
                     ChangeReadOnly_DGV();
                     Read_Driver_Version = bk_driver_version;
                     Read_Driver_Name = bk_driver_name;
@@ -5296,33 +5295,33 @@ namespace PCtool
                     return false;
                 }
             }
-            bool vichecker = true;
+            bool unknown_driver = true;
             // Name, wattage and voltage must be one of the ten known combinations, matching
             // driver_watt and driver_volt.
             if (Read_Driver_Name == "A-BLCD005L1" && Read_Driver_Watt == "50W"
-                && Read_Driver_Voltage == "12V") { vichecker = false; }
+                && Read_Driver_Voltage == "12V") { unknown_driver = false; }
             else if (Read_Driver_Name == "A-BLCD005L2" && Read_Driver_Watt == "50W"
-                 && Read_Driver_Voltage == "24V") { vichecker = false; }
+                 && Read_Driver_Voltage == "24V") { unknown_driver = false; }
             else if (Read_Driver_Name == "A-BLCD010L1" && Read_Driver_Watt == "100W"
-                 && Read_Driver_Voltage == "12V") { vichecker = false; }
+                 && Read_Driver_Voltage == "12V") { unknown_driver = false; }
             else if (Read_Driver_Name == "A-BLCD010L2" && Read_Driver_Watt == "100W"
-                 && Read_Driver_Voltage == "24V") { vichecker = false; }
+                 && Read_Driver_Voltage == "24V") { unknown_driver = false; }
             else if (Read_Driver_Name == "A-BLCD010L4" && Read_Driver_Watt == "100W"
-                 && Read_Driver_Voltage == "48V") { vichecker = false; }
+                 && Read_Driver_Voltage == "48V") { unknown_driver = false; }
             else if (Read_Driver_Name == "A-BLCD020L2" && Read_Driver_Watt == "200W"
-                 && Read_Driver_Voltage == "24V") { vichecker = false; }
+                 && Read_Driver_Voltage == "24V") { unknown_driver = false; }
             else if (Read_Driver_Name == "A-BLCD020L4" && Read_Driver_Watt == "200W"
-                 && Read_Driver_Voltage == "48V") { vichecker = false; }
+                 && Read_Driver_Voltage == "48V") { unknown_driver = false; }
             else if (Read_Driver_Name == "A-BLCD040L2" && Read_Driver_Watt == "400W"
-                 && Read_Driver_Voltage == "24V") { vichecker = false; }
+                 && Read_Driver_Voltage == "24V") { unknown_driver = false; }
             else if (Read_Driver_Name == "A-BLCD040L4" && Read_Driver_Watt == "400W"
-                 && Read_Driver_Voltage == "48V") { vichecker = false; }
+                 && Read_Driver_Voltage == "48V") { unknown_driver = false; }
             else if (Read_Driver_Name == "A-SDNB080L4" && Read_Driver_Watt == "750W"
-                 && Read_Driver_Voltage == "48V") { vichecker = false; }
-            if (vichecker == true)
+                 && Read_Driver_Voltage == "48V") { unknown_driver = false; }
+            if (unknown_driver == true)
             {
                 buffer_lines.Clear();
-                driver_0.Clear();
+                alarm_lines.Clear();
                 ChangeReadOnly_DGV();
                 Read_Driver_Version = bk_driver_version;
                 Read_Driver_Name = bk_driver_name;
@@ -5334,22 +5333,22 @@ namespace PCtool
 
             // Maps the layout code found in the file to Param_type. Code 3 is the fallback for any
             // value not listed.
-            if (alarm_count == 0)
+            if (file_param_type == 0)
             {
                 Param_type = 0;
                 File_Param_type = 0;//file
             }
-            else if (alarm_count == 1)
+            else if (file_param_type == 1)
             {
                 Param_type = 1;
                 File_Param_type = 1;//file
             }
-            else if (alarm_count == 2)
+            else if (file_param_type == 2)
             {
                 Param_type = 2;
                 File_Param_type = 2;//file
             }
-            else if (alarm_count == 4)
+            else if (file_param_type == 4)
             {
                 Param_type = 4;
                 File_Param_type = 4;//file
@@ -5433,7 +5432,7 @@ namespace PCtool
 
             txbNI1.Text = comment_buffer;
             buffer_lines.Clear();
-            driver_0.Clear();
+            alarm_lines.Clear();
 
             txtBoxFilename.Text = String_filepath;
             label7.Text = MessageBoxResource.H_FileInfo + Read_Driver_Name + "(" + Read_Driver_Watt + Read_Driver_Voltage + ")" + "  " + MessageBoxResource.FileInfoDriverSoftwer + Read_Driver_Version;
