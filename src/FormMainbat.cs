@@ -2987,7 +2987,7 @@ namespace PCtool
         {
             int token;
             dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = true; //← 1A.3014
-            string String;
+            string file_name;
             bool binflag = false;
             int value = 0;
 
@@ -3012,7 +3012,7 @@ namespace PCtool
             //ダイアログを表示する
             sfd1.ShowDialog();
             //保存先のファイル名;
-            String = sfd1.FileName;
+            file_name = sfd1.FileName;
             //「ファイルの種類」で選択された種類の拡張子を取得
             string extension = System.IO.Path.GetExtension(sfd1.FileName);
 
@@ -3035,9 +3035,9 @@ namespace PCtool
                 dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = false;//← 1A.3014
                 return;
             }
-            System.Console.WriteLine(String);
+            System.Console.WriteLine(file_name);
             //キャンセルされた。
-            if (String == "")
+            if (file_name == "")
             {
                 dgNI1.Columns[(int)eDG.DISP_VALUE].ReadOnly = false;//← 1A.3014
                 return;
@@ -3062,7 +3062,7 @@ namespace PCtool
             if (binflag == false)
             {
                 Encoding utf8 = Encoding.GetEncoding("utf-8");
-                StreamWriter sw = new StreamWriter(String, false, utf8);
+                StreamWriter sw = new StreamWriter(file_name, false, utf8);
 
                 string StrOut = "BRIDATO-PSTool";
                 sw.WriteLine("BRIDATO-PSTool");
@@ -3253,7 +3253,7 @@ namespace PCtool
                 // as CR and LF.
                 token = 11;
                 int check_sum = 0;
-                BinaryWriter bw = new BinaryWriter(new FileStream(String, FileMode.Create));
+                BinaryWriter bw = new BinaryWriter(new FileStream(file_name, FileMode.Create));
                 string StrOut = "BRIDATO-PSTool";
                 byte[] writestr = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
                 // calc_check_sum changes writestr in place, so the shifted bytes are what gets
@@ -3336,9 +3336,9 @@ namespace PCtool
                     StrOut = StrOut + "," + EncloseDoubleQuotesIfNeed(dtAlarm.Rows[i][2].ToString());
                     StrOut = StrOut + "," + EncloseDoubleQuotesIfNeed(dtAlarm.Rows[i][3].ToString());
 
-                    byte[] files_PD = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
-                    check_sum += calc_check_sum(ref files_PD) + (token) + (8);
-                    bw.Write(files_PD);
+                    byte[] writealarm3 = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
+                    check_sum += calc_check_sum(ref writealarm3) + (token) + (8);
+                    bw.Write(writealarm3);
                     bw.Write((byte)token);
                     bw.Write((byte)8);
                 }
@@ -3484,27 +3484,27 @@ namespace PCtool
                     bw.Write((byte)8);
                 }
 
-                byte[] writeette1 = Encoding.GetEncoding("utf-8").GetBytes(MessageBoxResource.TableParm_Comment);
-                check_sum += calc_check_sum(ref writeette1) + (token) + (8);
-                bw.Write(writeette1);                                                       //← 1A.3009
+                byte[] writecomment1 = Encoding.GetEncoding("utf-8").GetBytes(MessageBoxResource.TableParm_Comment);
+                check_sum += calc_check_sum(ref writecomment1) + (token) + (8);
+                bw.Write(writecomment1);                                                       //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
-                byte[] writeette2 = Encoding.GetEncoding("utf-8").GetBytes(txbNI1.Text);
-                check_sum += calc_check_sum(ref writeette2) + (token) + (8);
-                bw.Write(writeette2);                                                       //← 1A.3009
+                byte[] writecomment2 = Encoding.GetEncoding("utf-8").GetBytes(txbNI1.Text);
+                check_sum += calc_check_sum(ref writecomment2) + (token) + (8);
+                bw.Write(writecomment2);                                                       //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
         
-                byte[] writeetb1 = Encoding.GetEncoding("utf-8").GetBytes(MessageBoxResource.TableParm_DateTime);
-                check_sum += calc_check_sum(ref writeetb1) + (token) + (8);
-                bw.Write(writeetb1);                                                        //← 1A.3009
+                byte[] writedate1 = Encoding.GetEncoding("utf-8").GetBytes(MessageBoxResource.TableParm_DateTime);
+                check_sum += calc_check_sum(ref writedate1) + (token) + (8);
+                bw.Write(writedate1);                                                        //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
 
                 StrOut = EncloseDoubleQuotesIfNeed(buffer);
-                byte[] writeetAfter = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
-                check_sum += calc_check_sum(ref writeetAfter) + (token) + (8);
-                bw.Write(writeetAfter);                                                     //← 1A.3009
+                byte[] writedate2 = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
+                check_sum += calc_check_sum(ref writedate2) + (token) + (8);
+                bw.Write(writedate2);                                                     //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
 
