@@ -2248,12 +2248,12 @@ namespace PCtool
 
         #region SetModel SetPrmVersion
 
-        public void New_SetModel2(byte value,byte value2,byte value3,byte value4)
+        public void New_SetModel2(byte model,byte current,byte soft_version_L,byte soft_version_H)
         {
             int tmp_version;
 
             // Model codes at or above MODEL.Count are ignored, and the previous model stays.
-            if (value >= (int)MODEL.Count)
+            if (model >= (int)MODEL.Count)
             {
                 System.Console.WriteLine("Modelの受信値がおかしい");
                 Request_model_check = false;        //← 1A.3013
@@ -2261,12 +2261,12 @@ namespace PCtool
             }
             // The version is built from the high byte first. For example, H=1 and L=44 give 256 +
             // 44 = 300.
-            tmp_version = (value4 << 8) + value3;
+            tmp_version = (soft_version_H << 8) + soft_version_L;
 
             if (tmp_version > CheckOfficialVersion && tmp_version < CheckDevelopmentVersion)//← 1A.3013
             {
-                Model = (MODEL)value;
-                Current = (CURRENT)value2;
+                Model = (MODEL)model;
+                Current = (CURRENT)current;
                 Driver_version = tmp_version;
                 Request_model_check = false;        //← 1A.3013
                 return;
@@ -2276,8 +2276,8 @@ namespace PCtool
             // resource is reloaded only in the model-check branch below.
             if (!Request_model_check)
             {
-                Model = (MODEL)value;
-                Current = (CURRENT)value2;
+                Model = (MODEL)model;
+                Current = (CURRENT)current;
                 Driver_version = tmp_version;
             }
             else
@@ -2292,35 +2292,35 @@ namespace PCtool
                         if(Read_Driver_Version != tmp_version.ToString() && int.Parse(Read_Driver_Version) > tmp_version)
                         {
                             //ファイルからの情報のドライバソフトウェアバージョンよりドライバからの情報の方が大きいとき
-                            Model = (MODEL)value;
-                            Current = (CURRENT)value2;
+                            Model = (MODEL)model;
+                            Current = (CURRENT)current;
                             Driver_version = tmp_version;
                             return;
                         }
 
-                        if ((Read_Driver_Voltage != "12V" || value == (int)MODEL._12V)
-                            && (Read_Driver_Voltage != "24V" || value == (int)MODEL._24V)
-                            && (Read_Driver_Voltage != "48V" || value == (int)MODEL._48V))
+                        if ((Read_Driver_Voltage != "12V" || model == (int)MODEL._12V)
+                            && (Read_Driver_Voltage != "24V" || model == (int)MODEL._24V)
+                            && (Read_Driver_Voltage != "48V" || model == (int)MODEL._48V))
                         {
                             //一致しているから返す。
-                            Model = (MODEL)value;
-                            Current = (CURRENT)value2;
-                            Driver_version = (value4 << 8) + value3;
+                            Model = (MODEL)model;
+                            Current = (CURRENT)current;
+                            Driver_version = (soft_version_H << 8) + soft_version_L;
                             return;
                         }
                     }
                     else
                     {
-                        if (Model == (MODEL)value)
+                        if (Model == (MODEL)model)
                         {
-                            Model = (MODEL)value;
-                            Current = (CURRENT)value2;
-                            Driver_version = (value4 << 8) + value3;
+                            Model = (MODEL)model;
+                            Current = (CURRENT)current;
+                            Driver_version = (soft_version_H << 8) + soft_version_L;
                             return;
                         }
                     }
                 }
-                switch ((MODEL)value)
+                switch ((MODEL)model)
                 {
                     case MODEL._12V:
                         if (Menu_culture == "ja-JP")
@@ -2379,24 +2379,24 @@ namespace PCtool
                 }
                 if (disp_value || initial_param)
                 {
-                    if (value == (int)MODEL._12V)
+                    if (model == (int)MODEL._12V)
                     {
                         dtPrm.Rows[(int)NEW_PARAM_IDX._505][(int)eDG.MAX] = "15.6";
                         dtPrm.Rows[(int)NEW_PARAM_IDX._507][(int)eDG.MAX] = "15.6";
                     }
-                    else if (value == (int)MODEL._24V)
+                    else if (model == (int)MODEL._24V)
                     {
                         dtPrm.Rows[(int)NEW_PARAM_IDX._505][(int)eDG.MAX] = "31.2";
                         dtPrm.Rows[(int)NEW_PARAM_IDX._507][(int)eDG.MAX] = "31.2";
                     }
-                    else if (value == (int)MODEL._48V)
+                    else if (model == (int)MODEL._48V)
                     {
                         dtPrm.Rows[(int)NEW_PARAM_IDX._505][(int)eDG.MAX] = "62.4";
                         dtPrm.Rows[(int)NEW_PARAM_IDX._507][(int)eDG.MAX] = "62.4";
                     }
                     
                     // Only 48 V with 30 A raises the Pn250 minimum to 2. Every other model uses 1.
-                    if(value == (int)MODEL._48V && value2 == (int)CURRENT._30A)
+                    if(model == (int)MODEL._48V && current == (int)CURRENT._30A)
                     {
                         dtPrm.Rows[(int)NEW_PARAM_IDX._250][(int)eDG.MIN] = "2";
                     }
@@ -2406,8 +2406,8 @@ namespace PCtool
                     }
 
                 }
-                Model = (MODEL)value;
-                Current = (CURRENT)value2;
+                Model = (MODEL)model;
+                Current = (CURRENT)current;
                 Driver_version = tmp_version; 
             }
         }
