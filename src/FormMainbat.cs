@@ -3802,9 +3802,9 @@ namespace PCtool
         /// </summary>
         public void UpdateDGV2()
         {
-            string s_in;
+            string s_min;
             ushort in_min;
-            string s_ax;
+            string s_max;
             ushort in_max;
 
             // A "-" in row 0 marks a grid never filled from the driver, so VALUE is also seeded.
@@ -3829,10 +3829,10 @@ namespace PCtool
             }
 
             //速度の上下限を取得。
-            s_in = dtPrm.Rows[(int)NEW_PARAM_IDX._400][(int)eDG.RECV_VALUE].ToString();
-            in_min = UInt16.Parse(s_in);
-            s_ax = dtPrm.Rows[(int)NEW_PARAM_IDX._401][(int)eDG.RECV_VALUE].ToString();
-            in_max = UInt16.Parse(s_ax);
+            s_min = dtPrm.Rows[(int)NEW_PARAM_IDX._400][(int)eDG.RECV_VALUE].ToString();
+            in_min = UInt16.Parse(s_min);
+            s_max = dtPrm.Rows[(int)NEW_PARAM_IDX._401][(int)eDG.RECV_VALUE].ToString();
+            in_max = UInt16.Parse(s_max);
             //速度制限値が下限値を下回る場合は下限値に、上限値を上回る場合は上限値にする
             for (int i = (int)NEW_PARAM_IDX._001; i <= (int)NEW_PARAM_IDX._008; i++)
             {
@@ -3840,40 +3840,40 @@ namespace PCtool
                 if(target < in_min)
                 {
                     //min
-                    dtPrm.Rows[i][(int)eDG.DISP_VALUE] = s_in;
-                    dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_in;
+                    dtPrm.Rows[i][(int)eDG.DISP_VALUE] = s_min;
+                    dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_min;
                 }
 
                 if(target > in_max)
                 {
                     //max
-                    dtPrm.Rows[i][(int)eDG.DISP_VALUE] = s_ax;
-                    dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_ax;
+                    dtPrm.Rows[i][(int)eDG.DISP_VALUE] = s_max;
+                    dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_max;
                 }
-                dtPrm.Rows[i][(int)eDG.MIN] = s_in;
-                dtPrm.Rows[i][(int)eDG.MAX] = s_ax;
+                dtPrm.Rows[i][(int)eDG.MIN] = s_min;
+                dtPrm.Rows[i][(int)eDG.MAX] = s_max;
             }
             //加速度の上下限を取得
-            s_in = dtPrm.Rows[(int)NEW_PARAM_IDX._402][(int)eDG.RECV_VALUE].ToString();
-            in_min = UInt16.Parse(s_in);
-            s_ax = dtPrm.Rows[(int)NEW_PARAM_IDX._403][(int)eDG.RECV_VALUE].ToString();
-            in_max = UInt16.Parse(s_ax);
+            s_min = dtPrm.Rows[(int)NEW_PARAM_IDX._402][(int)eDG.RECV_VALUE].ToString();
+            in_min = UInt16.Parse(s_min);
+            s_max = dtPrm.Rows[(int)NEW_PARAM_IDX._403][(int)eDG.RECV_VALUE].ToString();
+            in_max = UInt16.Parse(s_max);
             for (int i = (int)NEW_PARAM_IDX._031; i <= (int)NEW_PARAM_IDX._034; i++)
             {
                 UInt16 target = UInt16.Parse(dtPrm.Rows[i][(int)eDG.RECV_VALUE].ToString());
                 if (target < in_min)
                 {
-                    dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_in;
-                    dtPrm.Rows[i][(int)eDG.DISP_VALUE] = s_in;
+                    dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_min;
+                    dtPrm.Rows[i][(int)eDG.DISP_VALUE] = s_min;
                 }
 
                 if (target > in_max)
                 {
-                    dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_ax;
-                    dtPrm.Rows[i][(int)eDG.DISP_VALUE] = s_ax;
+                    dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_max;
+                    dtPrm.Rows[i][(int)eDG.DISP_VALUE] = s_max;
                 }
-                dtPrm.Rows[i][(int)eDG.MIN] = s_in;
-                dtPrm.Rows[i][(int)eDG.MAX] = s_ax;
+                dtPrm.Rows[i][(int)eDG.MIN] = s_min;
+                dtPrm.Rows[i][(int)eDG.MAX] = s_max;
             }
         }
         /// <summary>
@@ -3881,9 +3881,9 @@ namespace PCtool
         /// </summary>
         public void UpdateDGV_retry()
         {
-            string s_in;
+            string s_min;
             ushort in_min;
-            string s_ax;
+            string s_max;
             ushort in_max;
                 for (int i = 0; i < dtPrm.Rows.Count; i++)
                 {
@@ -3897,10 +3897,10 @@ namespace PCtool
                 }
 
                 //速度の上下限を取得。
-                s_in = dtPrm.Rows[(int)NEW_PARAM_IDX._400][(int)eDG.RECV_VALUE].ToString();
-                in_min = UInt16.Parse(s_in);
-                s_ax = dtPrm.Rows[(int)NEW_PARAM_IDX._401][(int)eDG.RECV_VALUE].ToString();
-                in_max = UInt16.Parse(s_ax);
+                s_min = dtPrm.Rows[(int)NEW_PARAM_IDX._400][(int)eDG.RECV_VALUE].ToString();
+                in_min = UInt16.Parse(s_min);
+                s_max = dtPrm.Rows[(int)NEW_PARAM_IDX._401][(int)eDG.RECV_VALUE].ToString();
+                in_max = UInt16.Parse(s_max);
                 //速度制限値が下限値を下回る場合は下限値に、上限値を上回る場合は上限値にする
                 for (int i = (int)NEW_PARAM_IDX._001; i <= (int)NEW_PARAM_IDX._008; i++)
                 {
@@ -3908,40 +3908,40 @@ namespace PCtool
                     if (target < in_min)
                     {
                         //min
-                        dtPrm.Rows[i][(int)eDG.DISP_VALUE] = s_in;
-                        dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_in;
+                        dtPrm.Rows[i][(int)eDG.DISP_VALUE] = s_min;
+                        dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_min;
                     }
 
                     if (target > in_max)
                     {
                         //max
-                        dtPrm.Rows[i][(int)eDG.DISP_VALUE] = s_ax;
-                        dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_ax;
+                        dtPrm.Rows[i][(int)eDG.DISP_VALUE] = s_max;
+                        dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_max;
                     }
-                    dtPrm.Rows[i][(int)eDG.MIN] = s_in;
-                    dtPrm.Rows[i][(int)eDG.MAX] = s_ax;
+                    dtPrm.Rows[i][(int)eDG.MIN] = s_min;
+                    dtPrm.Rows[i][(int)eDG.MAX] = s_max;
                 }
                 //加速度の上下限を取得
-                s_in = dtPrm.Rows[(int)NEW_PARAM_IDX._402][(int)eDG.RECV_VALUE].ToString();
-                in_min = UInt16.Parse(s_in);
-                s_ax = dtPrm.Rows[(int)NEW_PARAM_IDX._403][(int)eDG.RECV_VALUE].ToString();
-                in_max = UInt16.Parse(s_ax);
+                s_min = dtPrm.Rows[(int)NEW_PARAM_IDX._402][(int)eDG.RECV_VALUE].ToString();
+                in_min = UInt16.Parse(s_min);
+                s_max = dtPrm.Rows[(int)NEW_PARAM_IDX._403][(int)eDG.RECV_VALUE].ToString();
+                in_max = UInt16.Parse(s_max);
                 for (int i = (int)NEW_PARAM_IDX._031; i <= (int)NEW_PARAM_IDX._034; i++)
                 {
                     UInt16 target = UInt16.Parse(dtPrm.Rows[i][(int)eDG.RECV_VALUE].ToString());
                     if (target < in_min)
                     {
-                        dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_in;
-                        dtPrm.Rows[i][(int)eDG.DISP_VALUE] = s_in;
+                        dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_min;
+                        dtPrm.Rows[i][(int)eDG.DISP_VALUE] = s_min;
                     }
 
                     if (target > in_max)
                     {
-                        dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_ax;
-                        dtPrm.Rows[i][(int)eDG.DISP_VALUE] = s_ax;
+                        dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_max;
+                        dtPrm.Rows[i][(int)eDG.DISP_VALUE] = s_max;
                     }
-                    dtPrm.Rows[i][(int)eDG.MIN] = s_in;
-                    dtPrm.Rows[i][(int)eDG.MAX] = s_ax;
+                    dtPrm.Rows[i][(int)eDG.MIN] = s_min;
+                    dtPrm.Rows[i][(int)eDG.MAX] = s_max;
                 }
         } 
 
@@ -3951,9 +3951,9 @@ namespace PCtool
         /// </summary>
         public void UpdateDGVforVerify()
         {
-            string s_in;
+            string s_min;
             ushort in_min;
-            string s_ax;
+            string s_max;
             ushort in_max;
             for (int i = 0; i < dtPrm.Rows.Count; i++)
             {
@@ -3961,10 +3961,10 @@ namespace PCtool
             }
 
             //速度の上下限を取得。
-            s_in = dtPrm.Rows[(int)NEW_PARAM_IDX._400][(int)eDG.RECV_VALUE].ToString();
-            in_min = UInt16.Parse(s_in);
-            s_ax = dtPrm.Rows[(int)NEW_PARAM_IDX._401][(int)eDG.RECV_VALUE].ToString();
-            in_max = UInt16.Parse(s_ax);
+            s_min = dtPrm.Rows[(int)NEW_PARAM_IDX._400][(int)eDG.RECV_VALUE].ToString();
+            in_min = UInt16.Parse(s_min);
+            s_max = dtPrm.Rows[(int)NEW_PARAM_IDX._401][(int)eDG.RECV_VALUE].ToString();
+            in_max = UInt16.Parse(s_max);
             //速度制限値が下限値を下回る場合は下限値に、上限値を上回る場合は上限値にする
             for (int i = (int)NEW_PARAM_IDX._001; i <= (int)NEW_PARAM_IDX._008; i++)
             {
@@ -3972,42 +3972,42 @@ namespace PCtool
                 if (target < in_min)
                 {
                     //min
-                    dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_in;
+                    dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_min;
                 }
 
                 if (target > in_max)
                 {
                     //max
-                    dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_ax;
+                    dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_max;
                 }
 
             }
 
             //加速度の上下限を取得
-            s_in = dtPrm.Rows[(int)NEW_PARAM_IDX._402][(int)eDG.RECV_VALUE].ToString();
-            in_min = UInt16.Parse(s_in);
-            s_ax = dtPrm.Rows[(int)NEW_PARAM_IDX._403][(int)eDG.RECV_VALUE].ToString();
-            in_max = UInt16.Parse(s_ax);
+            s_min = dtPrm.Rows[(int)NEW_PARAM_IDX._402][(int)eDG.RECV_VALUE].ToString();
+            in_min = UInt16.Parse(s_min);
+            s_max = dtPrm.Rows[(int)NEW_PARAM_IDX._403][(int)eDG.RECV_VALUE].ToString();
+            in_max = UInt16.Parse(s_max);
             for (int i = (int)NEW_PARAM_IDX._031; i <= (int)NEW_PARAM_IDX._034; i++)
             {
                 UInt16 target = UInt16.Parse(dtPrm.Rows[i][(int)eDG.RECV_VALUE].ToString());
                 if (target < in_min)
                 {
-                    dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_in;
+                    dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_min;
                 }
 
                 if (target > in_max)
                 {
-                    dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_ax;
+                    dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_max;
                 }
             }
 
         }
         public void UpdateDGVforVerify_retry()
         {
-            string s_in;
+            string s_min;
             ushort in_min;
-            string s_ax;
+            string s_max;
             ushort in_max;
    
             for (int i = 0; i < dtPrm.Rows.Count; i++)
@@ -4020,10 +4020,10 @@ namespace PCtool
             }
 
                 //速度の上下限を取得。
-                s_in = dtPrm.Rows[(int)NEW_PARAM_IDX._400][(int)eDG.RECV_VALUE].ToString();
-                in_min = UInt16.Parse(s_in);
-                s_ax = dtPrm.Rows[(int)NEW_PARAM_IDX._401][(int)eDG.RECV_VALUE].ToString();
-                in_max = UInt16.Parse(s_ax);
+                s_min = dtPrm.Rows[(int)NEW_PARAM_IDX._400][(int)eDG.RECV_VALUE].ToString();
+                in_min = UInt16.Parse(s_min);
+                s_max = dtPrm.Rows[(int)NEW_PARAM_IDX._401][(int)eDG.RECV_VALUE].ToString();
+                in_max = UInt16.Parse(s_max);
                 //速度制限値が下限値を下回る場合は下限値に、上限値を上回る場合は上限値にする
                 for (int i = (int)NEW_PARAM_IDX._001; i <= (int)NEW_PARAM_IDX._008; i++)
                 {
@@ -4031,33 +4031,33 @@ namespace PCtool
                     if (target < in_min)
                     {
                         //min
-                        dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_in;
+                        dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_min;
                     }
 
                     if (target > in_max)
                     {
                         //max
-                        dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_ax;
+                        dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_max;
                     }
 
                 }
 
                 //加速度の上下限を取得
-                s_in = dtPrm.Rows[(int)NEW_PARAM_IDX._402][(int)eDG.RECV_VALUE].ToString();
-                in_min = UInt16.Parse(s_in);
-                s_ax = dtPrm.Rows[(int)NEW_PARAM_IDX._403][(int)eDG.RECV_VALUE].ToString();
-                in_max = UInt16.Parse(s_ax);
+                s_min = dtPrm.Rows[(int)NEW_PARAM_IDX._402][(int)eDG.RECV_VALUE].ToString();
+                in_min = UInt16.Parse(s_min);
+                s_max = dtPrm.Rows[(int)NEW_PARAM_IDX._403][(int)eDG.RECV_VALUE].ToString();
+                in_max = UInt16.Parse(s_max);
                 for (int i = (int)NEW_PARAM_IDX._031; i <= (int)NEW_PARAM_IDX._034; i++)
                 {
                     UInt16 target = UInt16.Parse(dtPrm.Rows[i][(int)eDG.RECV_VALUE].ToString());
                     if (target < in_min)
                     {
-                        dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_in;
+                        dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_min;
                     }
 
                     if (target > in_max)
                     {
-                        dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_ax;
+                        dtPrm.Rows[i][(int)eDG.RECV_VALUE] = s_max;
                     }
                 }
         }
