@@ -758,14 +758,14 @@ namespace PCtool
             }
             else if (Model == MODEL._24V)
             {
-                if (Current == CURRENT.NONE || (int)Current > (int)CURRENT._30A)
+                if (Current == CURRENT.NONE || Current > CURRENT._30A)
                 {
                     model_error = true;
                 }
             }
             else if (Model == MODEL._48V)
             {
-                if ((int)Current < (int)CURRENT._4A || (int)Current > (int)CURRENT._30A)
+                if (Current < CURRENT._4A || Current > CURRENT._30A)
                 {
                     model_error = true;
                 }
@@ -2422,10 +2422,9 @@ namespace PCtool
         #region パラメータ番号取得
         public static int GetPrmNo2(NEW_PARAM_IDX index)
         {
-            NEW_PARAM_IDX in_index = index;
             // The parameter number comes from the enum name, so NEW_PARAM_IDX._505 gives 505.
             // Renaming a member changes what goes on the wire.
-            return int.Parse(Enum.GetName(typeof(NEW_PARAM_IDX), in_index).Replace("_", ""));
+            return int.Parse(Enum.GetName(typeof(NEW_PARAM_IDX), index).Replace("_", ""));
         }
         /// <summary>
         /// Relies on the enum being in ascending number order. It stops at the first larger number.
@@ -2736,7 +2735,7 @@ namespace PCtool
                 {
                     string[] buffer = (string[])list[i];
 
-                    for (int k = 0; k < (int)buffer.Length; k++)
+                    for (int k = 0; k < buffer.Length; k++)
                     {
                         if (k < dtAlarm.Columns.Count)
                         {
@@ -2762,7 +2761,7 @@ namespace PCtool
                 {
                     string[] buffer = (string[])list[i];
 
-                    for (int k = 0; k < (int)buffer.Length; k++)
+                    for (int k = 0; k < buffer.Length; k++)
                     {
                         if (k < dtAlarm.Columns.Count)
                         {
@@ -3510,7 +3509,7 @@ namespace PCtool
 
                 // The trailing int32 is the sum of every byte written before it. Inport_BIN checks
                 // it against its own sum of all bytes except the last four.
-                bw.Write((int)check_sum);
+                bw.Write(check_sum);
 
 
                 //閉じる
@@ -3767,11 +3766,11 @@ namespace PCtool
             decimal Din;
             if (dtRxPrm.Rows[idx][(int)eDG.UNSIGN].ToString() == "0")
             {
-                Din = (decimal)value * mag;
+                Din = value * mag;
             }
             else
             {
-                Din = (decimal)((UInt16)value) * mag;
+                Din = (UInt16)value * mag;
             }
 
             // Pn043 ignores MAG. Raw values of 16384 and above are decoded as (raw - 16384) * 10,
@@ -3780,11 +3779,11 @@ namespace PCtool
             {
                 if (value >= 16384)
                 {
-                    Din = (decimal)((value - 16384) * 10);
+                    Din = (value - 16384) * 10;
                 }
                 else
                 {
-                    Din = (decimal)(value);
+                    Din = value;
                 }
             }
 
