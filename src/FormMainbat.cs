@@ -497,7 +497,7 @@ namespace PCtool
         #endregion
 
         #region Formイベントハンドラ
-        private void Form3_Load(object sender, EventArgs e)
+        private void FormMainbat_Load(object sender, EventArgs e)
         {
             Form1Instance = this;
 
@@ -508,7 +508,7 @@ namespace PCtool
             }
         }
 
-        private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
+        private void FormMainbat_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (serialPort1.IsOpen)
             {
@@ -5806,8 +5806,8 @@ namespace PCtool
             this.Controls.Add(this.menuStrip1);
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "FormMainbat";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormMain_FormClosing);
-            this.Load += new System.EventHandler(this.Form3_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormMainbat_FormClosing);
+            this.Load += new System.EventHandler(this.FormMainbat_Load);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel1.PerformLayout();
             this.splitContainer1.Panel2.ResumeLayout(false);
