@@ -4162,16 +4162,16 @@ namespace PCtool
         /// </summary>
         public string GetParamDGV2(NEW_PARAM_IDX index, ref Int16 value)
         {
-            string in_param = "";
+            string error_text = "";
 
             int idx = (int)index;
             // The grid and dtPrm must have the same rows in NEW_PARAM_IDX order. Every index cast
             // depends on this.
             if (idx >= dgNI1.Rows.Count)
             {
-                in_param = "paramXX.csvとDGVの数が合わない";
-                System.Console.WriteLine(in_param);
-                return in_param;
+                error_text = "paramXX.csvとDGVの数が合わない";
+                System.Console.WriteLine(error_text);
+                return error_text;
             }
             decimal value_;
             if (decimal.TryParse(dtPrm.Rows[idx][(int)eDG.DISP_VALUE].ToString(), out value_))
@@ -4184,30 +4184,30 @@ namespace PCtool
                     {
                         if (value_ < min || max < value_)
                         {
-                            in_param = "設定範囲外 :" + value_.ToString() + "(" + min.ToString() + "～" + max.ToString() + ")";
-                            System.Console.WriteLine(in_param);
-                            return in_param;
+                            error_text = "設定範囲外 :" + value_.ToString() + "(" + min.ToString() + "～" + max.ToString() + ")";
+                            System.Console.WriteLine(error_text);
+                            return error_text;
                         }
                     }
                     else
                     {
-                        in_param = "MAX値の設定ががおかしい : " + dtPrm.Rows[idx][(int)eDG.MAX].ToString();
-                        System.Console.WriteLine(in_param);
-                        return in_param;
+                        error_text = "MAX値の設定ががおかしい : " + dtPrm.Rows[idx][(int)eDG.MAX].ToString();
+                        System.Console.WriteLine(error_text);
+                        return error_text;
                     }
                 }
                 else
                 {
-                    in_param = "MIN値の設定ががおかしい : " + dtPrm.Rows[idx][(int)eDG.MIN].ToString();
-                    System.Console.WriteLine(in_param);
-                    return in_param;
+                    error_text = "MIN値の設定ががおかしい : " + dtPrm.Rows[idx][(int)eDG.MIN].ToString();
+                    System.Console.WriteLine(error_text);
+                    return error_text;
                 }
             }
             else
             {
-                in_param = "送信値がおかしい : " + dtPrm.Rows[idx][(int)eDG.DISP_VALUE].ToString();
-                System.Console.WriteLine(in_param);
-                return in_param;
+                error_text = "送信値がおかしい : " + dtPrm.Rows[idx][(int)eDG.DISP_VALUE].ToString();
+                System.Console.WriteLine(error_text);
+                return error_text;
 
             }
             decimal mag;
@@ -4216,15 +4216,15 @@ namespace PCtool
             }
             else
             {
-                in_param = "Magの設定がおかしい : " + dtPrm.Rows[idx][(int)eDG.MAG].ToString();
-                System.Console.WriteLine(in_param);
+                error_text = "Magの設定がおかしい : " + dtPrm.Rows[idx][(int)eDG.MAG].ToString();
+                System.Console.WriteLine(error_text);
                 return null;
             }
             if (mag < decimal.Zero)
             {
-                in_param = "Magの設定がおかしい : " + dtPrm.Rows[idx][(int)eDG.MAG].ToString();
-                System.Console.WriteLine(in_param);
-                return in_param;
+                error_text = "Magの設定がおかしい : " + dtPrm.Rows[idx][(int)eDG.MAG].ToString();
+                System.Console.WriteLine(error_text);
+                return error_text;
             }
             else
             {
@@ -4281,7 +4281,7 @@ namespace PCtool
                 }
                 value = Convert.ToInt16(value_);
             }
-            return in_param;
+            return error_text;
         }
         #endregion
         #region EventHandler group
