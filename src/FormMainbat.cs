@@ -3485,25 +3485,25 @@ namespace PCtool
 
                 byte[] writecomment1 = Encoding.GetEncoding("utf-8").GetBytes(MessageBoxResource.TableParm_Comment);
                 check_sum += calc_check_sum(ref writecomment1) + (token) + (8);
-                bw.Write(writecomment1);                                                       //← 1A.3009
+                bw.Write(writecomment1);                                                    //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
                 byte[] writecomment2 = Encoding.GetEncoding("utf-8").GetBytes(txbNI1.Text);
                 check_sum += calc_check_sum(ref writecomment2) + (token) + (8);
-                bw.Write(writecomment2);                                                       //← 1A.3009
+                bw.Write(writecomment2);                                                    //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
         
                 byte[] writedate1 = Encoding.GetEncoding("utf-8").GetBytes(MessageBoxResource.TableParm_DateTime);
                 check_sum += calc_check_sum(ref writedate1) + (token) + (8);
-                bw.Write(writedate1);                                                        //← 1A.3009
+                bw.Write(writedate1);                                                       //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
 
                 StrOut = EncloseDoubleQuotesIfNeed(buffer);
                 byte[] writedate2 = Encoding.GetEncoding("utf-8").GetBytes(StrOut);
                 check_sum += calc_check_sum(ref writedate2) + (token) + (8);
-                bw.Write(writedate2);                                                     //← 1A.3009
+                bw.Write(writedate2);                                                       //← 1A.3009
                 bw.Write((byte)token);
                 bw.Write((byte)8);
 
